@@ -15,6 +15,10 @@ public class GameManagerzz : MonoBehaviour
     public GameObject CamBtn;
     public GameObject Gas, Brake, Handbrake, Left, Right, CarTimer;
     public static int MobileControlCounter;
+    /// <summary>
+    /// The level timer's flag: patientIN clears it for the pickup cutscene and sets it again after.
+    /// </summary>
+    public bool timerBool;
 
     void Awake()
     {

@@ -21,12 +21,12 @@ public class RewindObjectsTimeKeeper : MonoBehaviour
 
     int timeLimitInSeconds = 4;
 
-    public GamePlayUI GamplayScript;
+    public GameManagerzz GamplayScript;
 
     // Use this for initialization
     void Start()
     {
-        GamplayScript = FindObjectOfType(typeof(GamePlayUI)) as GamePlayUI;
+        GamplayScript = FindObjectOfType(typeof(GameManagerzz)) as GameManagerzz;
 
         listLimit = 300;
         rb = GetComponent<Rigidbody>();

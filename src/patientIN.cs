@@ -73,7 +73,7 @@ public class patientIN : MonoBehaviour
         // leaves.
         if(timer > 2)
         {
-        GameObject.Find("Canvas").GetComponent<GamePlayUI>().timerBool = false;
+        GameObject.Find("Canvas").GetComponent<GameManagerzz>().timerBool = false;
         // A kinematic body stops physics from moving the ambulance during the cutscene.
         ambulance.GetComponent<Rigidbody>().isKinematic=true;
 
@@ -141,7 +141,7 @@ public class patientIN : MonoBehaviour
         rightDoor.SetBool("RDC",true);
         hospitalSign.SetActive(true);
         destination.SetActive(true);
-        GameObject.Find("Canvas").GetComponent<GamePlayUI>().timerBool=true;
+        GameObject.Find("Canvas").GetComponent<GameManagerzz>().timerBool=true;
         }
         // Disabling this object stops Update, ending the sequence for good.
         if(timer > 7)
