@@ -69,8 +69,9 @@ public class GameManagerzz : MonoBehaviour
         // Invoke counts scaled time, so the time scale must be restored first or the delay never
         // elapses.
         Invoke("DElayPlay", 1.5f);
-        slider.maxValue = 498;
-        slider.value = 498;
+        // The slider's top, 298, is an index every full rewind buffer holds.
+        slider.maxValue = 298;
+        slider.value = 298;
     }
     void DElayPlay()
     {        

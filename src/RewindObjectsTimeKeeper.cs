@@ -79,7 +79,7 @@ public class RewindObjectsTimeKeeper : MonoBehaviour
                 }
             }
             // Once indexVal reaches listLimit, the oldest entry is dropped each frame, so the
-            // lists stop growing.
+            // lists stop growing; a full buffer holds at least listLimit - 1 states (indices 0 to 298).
             if (indexVal >= listLimit && !isRewinding)
             {
                 positionVal.RemoveAt(0);

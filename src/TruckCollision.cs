@@ -21,5 +21,13 @@ public class TruckCollision : MonoBehaviour
             if (!VehicleDropBool) Invoke("FalseRigid", 1f);
         }        
     }
+
+    void FalseRigid()
+    {
+        // GameManagerzz freezes the game on VehicleDropBool; rewindBool stops the rewind objects
+        // recording while the player drags, until RewindPlayClick clears it.
+        VehicleDropBool = true;
+        OnTenter1.rewindBool = true;
+    }
    
 }
