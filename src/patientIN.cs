@@ -158,6 +158,19 @@ public class patientIN : MonoBehaviour
     }
    void OnTriggerEnter(Collider col)
     {
+    if(col.tag=="Player")
+    {
+     parkingValue++;
+     WithinArea();
+    }
+    }
+   void OnTriggerExit(Collider col)
+    {
+    if(col.tag=="Player")
+    {
+     parkingValue--;
+     Out();
+    }
     }
    public void WithinArea()
    {
