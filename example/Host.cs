@@ -30,7 +30,7 @@ public class Host
         ["D"] = new[] { typeof(Image) },
         ["R"] = new[] { typeof(Image) },
         ["HandBrakeBtn"] = new[] { typeof(RectTransform), typeof(Image) },
-        ["BrakeBtn"] = new[] { typeof(RectTransform), typeof(Image) },
+        ["BrakeBtn"] = new[] { typeof(Image) },
         ["Handbrake_Side"] = new[] { typeof(RectTransform) },
         ["HandBrake_Mid"] = new[] { typeof(RectTransform) },
         ["player"] = new[] { typeof(Rigidbody) },

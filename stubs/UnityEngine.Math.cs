@@ -71,8 +71,6 @@ namespace UnityEngine
         {
             return new Quaternion(Numerics.Quaternion.Slerp(a.q, b.q, Math.Clamp(t, 0f, 1f)));
         }
-
-        public override string ToString() { return eulerAngles.ToString(); }
     }
 
     public static class Mathf
