@@ -136,9 +136,11 @@ public class Host
     /// <summary>The first script of that class in the scene.</summary>
     public MonoBehaviour Script(string className)
     {
-        return EngineLoop.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).FirstOrDefault(c => c.GetType().Name == className)
+        return AllScripts().FirstOrDefault(c => c.GetType().Name == className)
             ?? throw new ArgumentException("no " + className + " in this scene");
     }
+
+    static IEnumerable<MonoBehaviour> AllScripts() { return EngineLoop.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()); }
 
     public GameObject Find(string name)
     {
@@ -169,7 +171,7 @@ public class Host
         EngineLoop.BeginScene(scene);
         if (scene == "Menu") Add<MainMenu>("MainMenu");
         else BuildLevel();
-        foreach (var script in EngineLoop.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList()) Fill(script);
+        foreach (var script in AllScripts().ToList()) Fill(script);
         Console.WriteLine("scene " + scene + " (build index " + Application.loadedLevel + ") built");
         last = Snap();
         EngineLoop.EndLoading();
@@ -223,8 +225,9 @@ public class Host
             if (t.IsValueType || f.GetValue(script) != null) continue;
             if (t == typeof(GameObject)) f.SetValue(script, Make(f.Name));
             else if (t == typeof(GameObject[])) f.SetValue(script, Enumerable.Range(0, 16).Select(i => Make(f.Name + "[" + i + "]")).ToArray());
-            else if (typeof(MonoBehaviour).IsAssignableFrom(t) && Object.FindObjectOfType(t) != null) f.SetValue(script, Object.FindObjectOfType(t));
-            else if (typeof(Component).IsAssignableFrom(t)) f.SetValue(script, Make(f.Name, t).GetComponents<Component>().Last());
+            // A script reference points at the scene's script of that class, where there is one.
+            else if (typeof(Component).IsAssignableFrom(t))
+                f.SetValue(script, (typeof(MonoBehaviour).IsAssignableFrom(t) ? Object.FindObjectOfType(t) : null) ?? Make(f.Name, t).GetComponents<Component>().Last());
             else if (typeof(Object).IsAssignableFrom(t))
             {
                 var asset = (Object)Activator.CreateInstance(t);
