@@ -109,7 +109,7 @@ public class MainMenu : MonoBehaviour
             PlayerPrefs.SetInt("B", 1);
         }
         // A value of 1 means manual gears, and any other value means automatic. The ticks follow
-        // the saved value only here in Start.
+        // the saved value here and in Manual_Gears and Auto_Gears.
         if(PlayerPrefs.GetInt("allowgears")==1){
             
             auto_tick.SetActive(false);
@@ -592,16 +592,19 @@ public class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// This only saves the choice. The ticks are not updated until the menu starts again.
+    /// This saves the choice and moves the tick to it.
     /// </summary>
     public void Manual_Gears()
     {
         PlayerPrefs.SetInt("allowgears",1);
-       
+        auto_tick.SetActive(false);
+        manual_tick.SetActive(true);
     }
      public void Auto_Gears()
     {
         PlayerPrefs.SetInt("allowgears",0);
+        auto_tick.SetActive(true);
+        manual_tick.SetActive(false);
     }
 
     public void Privacypolicy()

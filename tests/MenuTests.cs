@@ -125,11 +125,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void GearMode_IsSaved_AndTheTicksFollowOnTheNextMenuStart()
+    public void GearMode_IsSaved_AndTheTicksFollow()
     {
         var play = new Play("load Menu", "click MainMenu.Manual_Gears");
         Assert.Equal(1, PlayerPrefs.GetInt("allowgears"));
-        Assert.True(play.Active("auto_tick") && !play.Active("manual_tick"));
+        Assert.True(play.Active("manual_tick") && !play.Active("auto_tick"));
         play.Do("load Menu");
         Assert.True(play.Active("manual_tick") && !play.Active("auto_tick"));
         play.Do("click MainMenu.Auto_Gears");
