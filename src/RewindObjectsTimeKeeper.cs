@@ -78,9 +78,9 @@ public class RewindObjectsTimeKeeper : MonoBehaviour
                     IndexIcrementBool = true;
                 }
             }
-            // Once indexVal reaches listLimit, the oldest entry is dropped each frame, so the
-            // lists stop growing; a full buffer holds at least listLimit - 1 states (indices 0 to 298).
-            if (indexVal >= listLimit && !isRewinding)
+            // Once the lists hold listLimit states, the oldest entry is dropped each frame, so the
+            // lists stop growing; a full buffer holds the latest listLimit - 1 states (indices 0 to 298).
+            if (positionVal.Count >= listLimit && !isRewinding)
             {
                 positionVal.RemoveAt(0);
                 rotationVal.RemoveAt(0);
@@ -92,6 +92,8 @@ public class RewindObjectsTimeKeeper : MonoBehaviour
 
     void Rewind()
     {
+        // The slider's index can pass the last state the lists hold.
+        indexVal = Mathf.Min(indexVal, positionVal.Count - 1);
         if (indexVal > 0)
         {
             transform.localPosition = positionVal[indexVal];

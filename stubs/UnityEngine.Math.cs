@@ -77,6 +77,7 @@ namespace UnityEngine
     {
         public const float Deg2Rad = (float)(Math.PI / 180);
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
         internal static string Format(float f) { return (Math.Round(f, 2) + 0.0).ToString("0.00", CultureInfo.InvariantCulture); }
     }
 }

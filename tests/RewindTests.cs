@@ -28,6 +28,10 @@ public class RewindTests
         Assert.Equal(0, GameManagerzz.MobileControlCounter);
         play.Do("wait 0.2");
         Assert.True(GameManagerzz.MobileControlCounter == 1 && !TruckCollision.VehicleDropBool);
+        // A second mishap: the slider's top is still the latest state.
+        play.Do("move RewindObject1 3 0 0", "wait 7", "move RewindObject1 4 0 0", "wait 1",
+            "click TruckCollision.rewiindunlimit", "wait 1.1", "slider slider 1", "slider slider " + top);
+        Assert.Equal(4, Place(play).x);
     }
 
     [Fact]
